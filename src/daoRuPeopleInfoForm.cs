@@ -709,7 +709,7 @@ namespace ChouJiang
         {
             // This button toggles. On an empty grid it generates test rows; otherwise it clears
             // the rows and the mapping boxes.
-            if (dataGridView1.Rows.Count <= 0)
+            if (this.dt.Rows.Count <= 0)
             {
                 // This many test students are generated. Each gets the same fixed stage, district,
                 // school number and school name from the fields above.

@@ -71,7 +71,7 @@ namespace ChouJiang.Tests
         }
 
         [Fact]
-        public void TestData_YesFillsDistinctStudentsThenClears_NoLeavesEmpty()
+        public void TestData_YesFillsDistinctStudents_NextClickClears_ThenFillsAgain_NoLeavesEmpty()
         {
             using (daoRuPeopleInfoForm form = Ui.Open())
             {
@@ -95,6 +95,9 @@ namespace ChouJiang.Tests
                 button.PerformClick();
                 Assert.Equal(0, dt.Rows.Count);
                 Assert.All(Titles(form), title => Assert.Equal("", title));
+
+                Assert.Single(Ui.Answer(DialogResult.Yes, button.PerformClick));
+                Assert.Equal(1314, ((DataTable)grid.DataSource).Rows.Count);
             }
         }
 
