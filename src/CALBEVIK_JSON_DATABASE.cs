@@ -1,6 +1,3 @@
-using System.IO;
-using Newtonsoft.Json;
-
 namespace ChouJiang
 {
     /// <summary>
@@ -18,8 +15,7 @@ namespace ChouJiang
         /// </summary>
         public CALBEVIK_JSON_DATABASE LOAD_DATABASE_FROM_JSON(string path)
         {
-            if (!File.Exists(path)) { return new CALBEVIK_JSON_DATABASE(); }
-            return JsonConvert.DeserializeObject<CALBEVIK_JSON_DATABASE>(File.ReadAllText(path));
+            return CALBEVIK_JSON_SETTINGS.LOAD_FROM_JSON<CALBEVIK_JSON_DATABASE>(path);
         }
     }
 }

@@ -1,6 +1,3 @@
-using System.IO;
-using Newtonsoft.Json;
-
 namespace ChouJiang
 {
     /// <summary>
@@ -15,8 +12,7 @@ namespace ChouJiang
         /// </summary>
         public CALBEVIK_JSON_DATABASE2 LOAD_DATABASE2_FROM_JSON(string path)
         {
-            if (!File.Exists(path)) { return new CALBEVIK_JSON_DATABASE2(); }
-            return JsonConvert.DeserializeObject<CALBEVIK_JSON_DATABASE2>(File.ReadAllText(path));
+            return CALBEVIK_JSON_SETTINGS.LOAD_FROM_JSON<CALBEVIK_JSON_DATABASE2>(path);
         }
     }
 }

@@ -17,8 +17,16 @@ namespace ChouJiang
         /// </summary>
         public CALBEVIK_JSON_SETTINGS LOAD_SETTINGS_FROM_JSON(string path)
         {
-            if (!File.Exists(path)) { return new CALBEVIK_JSON_SETTINGS(); }
-            return JsonConvert.DeserializeObject<CALBEVIK_JSON_SETTINGS>(File.ReadAllText(path));
+            return LOAD_FROM_JSON<CALBEVIK_JSON_SETTINGS>(path);
+        }
+
+        /// <summary>
+        /// 读取 JSON 文件，文件不存在时返回空的对象（其它 CALBEVIK_JSON_ 类也用它）
+        /// </summary>
+        internal static T LOAD_FROM_JSON<T>(string path) where T : new()
+        {
+            if (!File.Exists(path)) { return new T(); }
+            return JsonConvert.DeserializeObject<T>(File.ReadAllText(path));
         }
     }
 }
