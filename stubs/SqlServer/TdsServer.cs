@@ -172,43 +172,51 @@ namespace SqlServer
         }
 
         /// <summary>
-        /// Runs a batch: each result set goes back as NVARCHAR columns, then a DONE with the rows
-        /// affected; an error goes back as an ERROR token, and a transaction it left open is rolled back.
+        /// Runs a batch statement by statement, as SQL Server does: each result set goes back as
+        /// NVARCHAR columns, then a DONE with the rows affected. A failing statement goes back as an
+        /// ERROR token and the batch goes on, unless the batch has set XACT_ABORT ON: then it ends
+        /// there. A transaction left open after an error is rolled back.
         /// </summary>
         byte[] Batch(SqliteConnection db, string sql)
         {
             lock (databaseLock)
             {
                 Tokens answer = new Tokens();
-                try
+                bool xactAbort = false, failed = false;
+                long affected = 0;
+                foreach (Match statement in Regex.Matches(Translate(db, sql), @"(?:'[^']*'|[^';])+"))
                 {
-                    using (SqliteCommand command = new SqliteCommand(Translate(db, sql), db))
-                    using (SqliteDataReader reader = command.ExecuteReader())
+                    Match set = Regex.Match(statement.Value, @"^\s*set\s+xact_abort\s+(on|off)\s*$", RegexOptions.IgnoreCase);
+                    if (set.Success) { xactAbort = set.Groups[1].Value.ToLower() == "on"; continue; }
+                    if (statement.Value.Trim() == "") { continue; }
+                    try
                     {
-                        do
+                        using (SqliteCommand command = new SqliteCommand(statement.Value, db))
+                        using (SqliteDataReader reader = command.ExecuteReader())
                         {
                             if (reader.FieldCount > 0) { ResultSet(answer, reader); }
-                        } while (reader.NextResult());
-                        answer.Done(0x10, Math.Max(reader.RecordsAffected, 0));
+                            affected += Math.Max(reader.RecordsAffected, 0);
+                        }
+                    }
+                    catch (Exception ex)
+                    {
+                        failed = true;
+                        answer.WithLength(0xAA, body =>
+                        {
+                            body.Write(50000);
+                            body.Write((byte)1);
+                            body.Write((byte)16);
+                            body.Write((ushort)ex.Message.Length);
+                            body.Write(Encoding.Unicode.GetBytes(ex.Message));
+                            BVarChar(body, "SqlServer stand-in");
+                            BVarChar(body, "");
+                            body.Write(1);
+                        });
+                        if (xactAbort) { break; }
                     }
                 }
-                catch (Exception ex)
-                {
-                    try { new SqliteCommand("ROLLBACK", db).ExecuteNonQuery(); } catch (SqliteException) { }
-                    answer = new Tokens();
-                    answer.WithLength(0xAA, body =>
-                    {
-                        body.Write(50000);
-                        body.Write((byte)1);
-                        body.Write((byte)16);
-                        body.Write((ushort)ex.Message.Length);
-                        body.Write(Encoding.Unicode.GetBytes(ex.Message));
-                        BVarChar(body, "SqlServer stand-in");
-                        BVarChar(body, "");
-                        body.Write(1);
-                    });
-                    answer.Done(0x02, 0);
-                }
+                if (failed) { try { new SqliteCommand("ROLLBACK", db).ExecuteNonQuery(); } catch (SqliteException) { } }
+                answer.Done((ushort)(failed ? 0x12 : 0x10), affected);
                 return answer.ToArray();
             }
         }
