@@ -532,30 +532,31 @@ namespace ChouJiang
                     string batchSql = "";
                     int endIndex = Math.Min(startIndex + batchSize, totalRows);
 
-                    for (int i = startIndex; i < endIndex; i++)
-                    {
-                        dataRowMessgae = dt.Rows[i];
-
-                        string planCode = tc.GetUniqueIdentifier25(i);
-                        string tempCode = tc.GetUniqueIdentifier25(i);
-                        string sql_4 = BuildInsertSql(dataRowMessgae, textBox_xueShengBaoMingHao.Text, textBox_xueShengXingMing.Text, textBox_shenFenZhengHaoMa.Text, textBox_xingBie.Text, textBox_xueDuanBianHao.Text, textBox_quXianBianHao.Text, textBox_xueXiaoBianHao.Text, textBox_xueXiaoMingCheng.Text, i, planCode, tempCode);
-
-                        if (!string.IsNullOrWhiteSpace(sql_4))
-                        {
-                            batchSql += sql_4;
-                            // Statements are joined with ";" and no separator follows the last
-                            // one, so the batch ends directly before " COMMIT TRANSACTION;".
-                            if (i < endIndex - 1) // 添加分隔符，避免最后一条语句后添加 ";"
-                                batchSql += ";";
-                        }
-                    }
-
-                    // 完整的SQL事务
-                    string sql = "BEGIN TRANSACTION; " + batchSql + " COMMIT TRANSACTION;";
-
-                    // 执行批量插入
+                    // 语句在 try 中生成：列标题不是表中的列时，整批计为失败
                     try
                     {
+                        for (int i = startIndex; i < endIndex; i++)
+                        {
+                            dataRowMessgae = dt.Rows[i];
+
+                            string planCode = tc.GetUniqueIdentifier25(i);
+                            string tempCode = tc.GetUniqueIdentifier25(i);
+                            string sql_4 = BuildInsertSql(dataRowMessgae, textBox_xueShengBaoMingHao.Text, textBox_xueShengXingMing.Text, textBox_shenFenZhengHaoMa.Text, textBox_xingBie.Text, textBox_xueDuanBianHao.Text, textBox_quXianBianHao.Text, textBox_xueXiaoBianHao.Text, textBox_xueXiaoMingCheng.Text, i, planCode, tempCode);
+
+                            if (!string.IsNullOrWhiteSpace(sql_4))
+                            {
+                                batchSql += sql_4;
+                                // Statements are joined with ";" and no separator follows the last
+                                // one, so the batch ends directly before " COMMIT TRANSACTION;".
+                                if (i < endIndex - 1) // 添加分隔符，避免最后一条语句后添加 ";"
+                                    batchSql += ";";
+                            }
+                        }
+
+                        // 完整的SQL事务：XACT_ABORT 使任一语句出错时整批回滚
+                        string sql = "SET XACT_ABORT ON; BEGIN TRANSACTION; " + batchSql + " COMMIT TRANSACTION;";
+
+                        // 执行批量插入
                         using (var command = new System.Data.SqlClient.SqlCommand(sql, conn))
                         {
                             command.ExecuteNonQuery();
@@ -564,8 +565,8 @@ namespace ChouJiang
                     }
                     catch (Exception ex)
                     {
-                        // A failing batch counts every one of its rows as failed, even if only one
-                        // statement caused the error.
+                        // A failing batch is rolled back whole, so every one of its rows counts as
+                        // failed, even if only one statement caused the error.
                         failureCount += (endIndex - startIndex);
                         // 错误处理逻辑
                         string mess_str = ex.ToString();
@@ -580,14 +581,15 @@ namespace ChouJiang
 
 
                 // filePath is the file "bin" inside the "logs" folder under the start-up path.
-                // Only the folder is created here, and the key text is read from that file.
+                // Only the folder is created here; without the file the key is blank and no plan
+                // code is given.
                 string filePath = System.IO.Path.Combine(Application.StartupPath, "logs", "bin");
                 string directory = Path.GetDirectoryName(filePath);
                 if (!Directory.Exists(directory))
                 {
                     Directory.CreateDirectory(directory);
                 }
-                string key = File.ReadAllText(filePath, Encoding.UTF8);
+                string key = File.Exists(filePath) ? File.ReadAllText(filePath, Encoding.UTF8) : "";
                 // This runs after the import connection is closed, and initiValues opens its own
                 // connection. The key read here must be base64 for exactly 16 bytes, or every
                 // SafeDecrypt call returns null.
@@ -602,6 +604,7 @@ namespace ChouJiang
             }
             else
             {
+                conn.Close();
                 MessageBox.Show("当前没有数据！", "提示", MessageBoxButtons.OK, MessageBoxIcon.Information);
             }
         }

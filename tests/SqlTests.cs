@@ -42,6 +42,9 @@ namespace ChouJiang.Tests
                 title.Text = " ";
                 Assert.Equal(new[] { "关键信息不能为空！" }, Ui.Answer(DialogResult.OK, import.PerformClick));
                 Assert.Equal(0, Count());
+                title.Text = "报名号";
+                Assert.Equal("总共【1314】条数据，已经成功导入【0】条数据。有【1314】条数据未导入，可能是身份证号码重复或其它原因！", Ui.Answer(DialogResult.OK, import.PerformClick).FindLast(text => text.StartsWith("总共")));
+                Assert.Equal(0, Count());
                 title.Text = "学生报名号";
 
                 Assert.Equal("总共【1314】条数据，已经成功导入【1314】条数据。", Ui.Answer(DialogResult.OK, import.PerformClick)[0]);
@@ -54,9 +57,11 @@ namespace ChouJiang.Tests
                 Assert.Equal("中顶商通民办学校", folder.Sql("select choujiang_people_schoolName from " + People + " where choujiang_people_contact1 = @p0", id));
                 Assert.Equal("谢谢参与", folder.Sql("select choujiang_people_markPlanState from " + People + " where choujiang_people_contact1 = @p0", id));
 
+                // A batch with one failing insert imports none of its rows, as the message counts.
+                folder.Sql("delete from " + People + " where choujiang_people_contact1 = @p0", id);
                 string closing = Ui.Answer(DialogResult.OK, import.PerformClick).FindLast(text => text.StartsWith("总共"));
                 Assert.Equal("总共【1314】条数据，已经成功导入【0】条数据。有【1314】条数据未导入，可能是身份证号码重复或其它原因！", closing);
-                Assert.Equal(1314L, Count());
+                Assert.Equal(1313L, Count());
             }
         }
 
@@ -66,17 +71,32 @@ namespace ChouJiang.Tests
             using (daoRuPeopleInfoForm form = Ui.Open())
             {
                 DataTable dt = GenerateTestData(form);
-                string key = System.IO.File.ReadAllText(System.IO.Path.Combine(Application.StartupPath, "logs", "bin"));
+                string keyFile = System.IO.Path.Combine(Application.StartupPath, "logs", "bin");
+                string key = System.IO.File.ReadAllText(keyFile);
                 MethodInfo encrypt = form.GetType().GetMethod("Encrypt", BindingFlags.NonPublic | BindingFlags.Instance);
                 Func<object, string> sm4 = text => (string)encrypt.Invoke(form, new object[] { text, key });
                 DataRow first = dt.Rows[0];
                 folder.Sql("insert into choujiang_values100888 (choujiang_values_userName, choujiang_values_userPwd, choujiang_values_other, choujiang_values_invalid) values (@p0, @p1, @p2, 1)",
                     sm4(first["学生姓名"]), sm4(first["身份证号码"]), sm4("PLAN-0001"));
 
-                Ui.Answer(DialogResult.OK, Ui.Get<Button>(form, "button_save").PerformClick);
+                Button import = Ui.Get<Button>(form, "button_save");
+                Ui.Answer(DialogResult.OK, import.PerformClick);
 
                 Assert.Equal("PLAN-0001", folder.Sql("select choujiang_people_planCode from " + People + " where choujiang_people_contact1 = @p0", first["身份证号码"]));
                 Assert.Matches("^[0-9]{25}$", (string)folder.Sql("select choujiang_people_planCode from " + People + " where choujiang_people_contact1 = @p0", dt.Rows[1]["身份证号码"]));
+
+                // Without the key file the import still ends with its summary, and gives no plan code.
+                folder.Sql("delete from " + People);
+                System.IO.File.Delete(keyFile);
+                try
+                {
+                    Assert.Equal(new[] { "总共【1314】条数据，已经成功导入【1314】条数据。" }, Ui.Answer(DialogResult.OK, import.PerformClick));
+                    Assert.Matches("^[0-9]{25}$", (string)folder.Sql("select choujiang_people_planCode from " + People + " where choujiang_people_contact1 = @p0", first["身份证号码"]));
+                }
+                finally
+                {
+                    System.IO.File.WriteAllText(keyFile, key);
+                }
             }
         }
 

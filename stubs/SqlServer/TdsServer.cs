@@ -2,7 +2,7 @@
 // SQL batches (pre-login, login, batch; no TLS, no RPC) on a loopback port, and hands every batch
 // on to a SQLite file through Mono.Data.Sqlite, after rewriting the T-SQL that SQLite does not
 // take: getdate(), TOP n, identity columns and inserts that leave them out, and a COMMIT that
-// follows a statement with no ";" between.
+// follows a statement with no ";" between; SET XACT_ABORT it keeps itself.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
