@@ -378,6 +378,7 @@ namespace ChouJiang
                 strTableNames[k] = sheetsName.Rows[k]["TABLE_NAME"].ToString();
 
             }
+            conn.Close();
             // Only the first sheet returned by the schema query is imported. If the workbook has
             // no sheets, this index throws.
             string sheetNameOne = strTableNames[0];

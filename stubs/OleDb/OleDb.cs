@@ -40,6 +40,11 @@ namespace System.Data.OleDb
             }
         }
 
+        /// <summary>Nothing stays open: Open has read the workbook and closed it.</summary>
+        public void Close()
+        {
+        }
+
         /// <summary>The workbook's sheets, whatever the restrictions (all of them are tables).</summary>
         public DataTable GetOleDbSchemaTable(Guid schema, object[] restrictions)
         {
