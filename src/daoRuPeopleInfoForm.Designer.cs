@@ -68,7 +68,7 @@ namespace ChouJiang
             // 
             this.textBox_path.Location = new System.Drawing.Point(176, 28);
             this.textBox_path.Margin = new System.Windows.Forms.Padding(4);
-            this.textBox_path.MaxLength = 10;
+            this.textBox_path.MaxLength = 260;
             this.textBox_path.Name = "textBox_path";
             this.textBox_path.Size = new System.Drawing.Size(299, 26);
             this.textBox_path.TabIndex = 1;
