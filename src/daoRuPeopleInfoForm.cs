@@ -618,14 +618,13 @@ namespace ChouJiang
         /// </summary>
         private void initiValues(string key)
         {
-            string DATASOURCE_STR_ = DATASOURCE_STR;
             // 先获取所有未过期记录
 
             string selectSql = "SELECT * FROM choujiang_values" + CustomerID + " WHERE choujiang_values_invalid = 1;";
 
             try
             {
-                using (var conn = new System.Data.SqlClient.SqlConnection(DATASOURCE_STR_))
+                using (var conn = new System.Data.SqlClient.SqlConnection(DATASOURCE_STR))
                 {
                     conn.Open();
                     using (var selectCmd = new System.Data.SqlClient.SqlCommand(selectSql, conn))
@@ -648,7 +647,7 @@ namespace ChouJiang
                                     string sql = "update choujiang_people" + CustomerID + " set choujiang_people_planCode='" + SqlText(encryptedPlanCode) + "' where choujiang_people_invalid=1 " +
                                     " and choujiang_people_markPlanState='谢谢参与' " +
                                     " and choujiang_people_name='" + SqlText(userName) + "' and choujiang_people_contact1='" + SqlText(userPwd) + "'";
-                                    if (!tc.exe_sql_bool(DATASOURCE_STR_, sql)) { tc.write_normemex_class_action_info("initiValues:", "false"); };
+                                    if (!tc.exe_sql_bool(DATASOURCE_STR, sql)) { tc.write_normemex_class_action_info("initiValues:", "false"); }
                                 }
                             }
 
@@ -741,9 +740,7 @@ namespace ChouJiang
                 this.dt.Columns.Add("学校编号", System.Type.GetType("System.String"));
                 this.dt.Columns.Add("学校名称", System.Type.GetType("System.String"));
 
-                string[] ran_str_arr = new string[shu_liang_int];
-
-                ran_str_arr = this.tc.getChineseNameArr_byCount(true, true, shu_liang_int);
+                string[] ran_str_arr = this.tc.getChineseNameArr_byCount(true, true, shu_liang_int);
 
                 for (int i = 0; i < shu_liang_int; i++)
                 {
@@ -756,10 +753,10 @@ namespace ChouJiang
                     tempDataRowUser_i["学生姓名"] = ran_str_arr[i];
                     tempDataRowUser_i["身份证号码"] = "6503131" + this.tc.get_onlyOne_random11tel(i_str);
                     tempDataRowUser_i["性别"] = this.tc.get_random_NV();
-                    tempDataRowUser_i["学段编号"] = "" + this.xue_duan_bian_hao;
-                    tempDataRowUser_i["区县编号"] = "" + qu_xian_bian_hao;
-                    tempDataRowUser_i["学校编号"] = "" + this.xue_xiao_bian_hao;
-                    tempDataRowUser_i["学校名称"] = "" + this.xue_xiao_ming_cheng;
+                    tempDataRowUser_i["学段编号"] = this.xue_duan_bian_hao;
+                    tempDataRowUser_i["区县编号"] = qu_xian_bian_hao;
+                    tempDataRowUser_i["学校编号"] = this.xue_xiao_bian_hao;
+                    tempDataRowUser_i["学校名称"] = this.xue_xiao_ming_cheng;
                     this.dt.Rows.Add(tempDataRowUser_i);
                 }
 
