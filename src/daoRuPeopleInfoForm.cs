@@ -361,12 +361,12 @@ namespace ChouJiang
             }
         }
 
-        private void GetDataFromExcelWithAppointSheetName(string Path)
+        private void GetDataFromExcelWithAppointSheetName(string path)
         {
             // Jet 4.0 with "Excel 8.0" reads .xls workbooks. Jet has no 64-bit provider, so the
             // process must run as 32-bit. The first sheet row supplies the column titles that the
             // mapping boxes must match.
-            string strConn = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + Path + ";Extended Properties=Excel 8.0;";
+            string strConn = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + path + ";Extended Properties=Excel 8.0;";
             OleDbConnection conn = new OleDbConnection(strConn);
             conn.Open();
             // Restricting the schema query to type "Table" returns only sheets and named tables,
@@ -514,7 +514,7 @@ namespace ChouJiang
 
             if (dataGridView1.Rows.Count > 0)
             {
-                System.Data.DataRow dataRowMessgae = null;
+                System.Data.DataRow dataRowMessage = null;
 
                 int successCount = 0; // 成功计数
                 int failureCount = 0; // 失败计数
@@ -538,11 +538,11 @@ namespace ChouJiang
                     {
                         for (int i = startIndex; i < endIndex; i++)
                         {
-                            dataRowMessgae = dt.Rows[i];
+                            dataRowMessage = dt.Rows[i];
 
                             string planCode = tc.GetUniqueIdentifier25(i);
                             string tempCode = tc.GetUniqueIdentifier25(i);
-                            string sql_4 = BuildInsertSql(dataRowMessgae, textBox_xueShengBaoMingHao.Text, textBox_xueShengXingMing.Text, textBox_shenFenZhengHaoMa.Text, textBox_xingBie.Text, textBox_xueDuanBianHao.Text, textBox_quXianBianHao.Text, textBox_xueXiaoBianHao.Text, textBox_xueXiaoMingCheng.Text, i, planCode, tempCode);
+                            string sql_4 = BuildInsertSql(dataRowMessage, textBox_xueShengBaoMingHao.Text, textBox_xueShengXingMing.Text, textBox_shenFenZhengHaoMa.Text, textBox_xingBie.Text, textBox_xueDuanBianHao.Text, textBox_quXianBianHao.Text, textBox_xueXiaoBianHao.Text, textBox_xueXiaoMingCheng.Text, i, planCode, tempCode);
 
                             if (!string.IsNullOrWhiteSpace(sql_4))
                             {
